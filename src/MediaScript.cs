@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MediaScript : MonoBehaviour {
+    public string page;
+    public void OpenPage() {
+        Application.OpenURL(page);
+    }
+}
