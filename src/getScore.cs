@@ -13,6 +13,7 @@ public class getScore : MonoBehaviour {
 	public bool isUpdatingScore;
 	private playersData data;
     private string salt = "YOUR_SALT_HERE";
+    public string url = "http://ranking.example/ranking_hash.php";
 
     [System.Serializable]
 	public struct playerObject
@@ -50,7 +51,7 @@ public class getScore : MonoBehaviour {
     }
 	
 	IEnumerator GetPlayers () {
-		UnityWebRequest www = UnityWebRequest.Get("http://ranking.example/ranking_hash.php?state=download");
+		UnityWebRequest www = UnityWebRequest.Get(url + "?state=download");
 		yield return www.Send();
 		
 		if(www.isNetworkError) {
@@ -73,7 +74,7 @@ public class getScore : MonoBehaviour {
     IEnumerator SetPlayer(string nick, int wynik)
     {
         string hash = Md5Sum(wynik.ToString()+salt);
-        string link = "http://ranking.example/ranking_hash.php?state=upload&wynik="+ wynik.ToString() + "&nick="+(nick == null ? "" : Uri.EscapeDataString(nick))+"&hash="+hash;
+        string link = url + "?state=upload&wynik="+ wynik.ToString() + "&nick="+(nick == null ? "" : Uri.EscapeDataString(nick))+"&hash="+hash;
         UnityWebRequest www = UnityWebRequest.Get(link);
         yield return www.Send();
     }

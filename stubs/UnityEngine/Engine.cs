@@ -159,9 +159,7 @@ namespace UnityEngine
                 if (b.isOn && b.enabled && b.started) Send(b, "Update");
             }
 
-            List<Timer> due = timers.FindAll(t => t.due <= time + 1e-6);
-            due.Sort((a, b) => a.due.CompareTo(b.due));
-            foreach (Timer t in due)
+            foreach (Timer t in timers.Where(t => t.due <= time + 1e-6).OrderBy(t => t.due).ToList())
             {
                 if (!timers.Contains(t)) continue;
                 if (t.rate > 0) t.due += t.rate;
@@ -175,7 +173,12 @@ namespace UnityEngine
             }
             routines.RemoveAll(r => r.done);
 
-            if (SceneManager.next != null) Load();
+            if (SceneManager.next != null)
+            {
+                string next = SceneManager.next;
+                SceneManager.next = null;
+                Load(next);
+            }
         }
 
         static void Physics(float dt)
@@ -237,10 +240,9 @@ namespace UnityEngine
             }
         }
 
-        static void Load()
+        /// <summary>Drops the scene's objects, builds the named scene and wakes its objects.</summary>
+        public static void Load(string name)
         {
-            string name = SceneManager.next;
-            SceneManager.next = null;
             foreach (GameObject o in roots)
             {
                 if (o.activeSelf) Deactivate(o);
