@@ -117,13 +117,13 @@ public class powerUpScript : MonoBehaviour
 
         Indicator.SetActive(true);
 
-        // Integer division: with upgrade 0, (0*2+7)/5*4 = 4 s, then 7/5 = 1 s of fade; upgrade 2
-        // gives 11/5*4 = 8 s and 2 s.
-        yield return new WaitForSeconds((PlayerPrefs.GetInt("enlargeUpgrade", 0) * 2 + 7) / 5 * 4);
+        // In seconds as the shop shows them: with upgrade 0, 7/5*4 = 5.6 s, then 7/5 = 1.4 s of fade;
+        // upgrade 2 gives 8.8 s and 2.2 s.
+        yield return new WaitForSeconds((PlayerPrefs.GetInt("enlargeUpgrade", 0) * 2 + 7) / 5f * 4);
 
         Indicator.GetComponent<Animator>().SetTrigger("fade");
 
-        yield return new WaitForSeconds((PlayerPrefs.GetInt("enlargeUpgrade", 0) * 2 + 7) / 5);
+        yield return new WaitForSeconds((PlayerPrefs.GetInt("enlargeUpgrade", 0) * 2 + 7) / 5f);
 
         Indicator.SetActive(false);
 
@@ -174,11 +174,11 @@ public class powerUpScript : MonoBehaviour
 
         Indicator.SetActive(true);
 
-        yield return new WaitForSeconds((PlayerPrefs.GetInt("scoreUpgrade", 0) * 2 + 7) / 5 * 4);
+        yield return new WaitForSeconds((PlayerPrefs.GetInt("scoreUpgrade", 0) * 2 + 7) / 5f * 4);
 
         Indicator.GetComponent<Animator>().SetTrigger("fade");
 
-        yield return new WaitForSeconds((PlayerPrefs.GetInt("scoreUpgrade", 0) * 2 + 7) / 5);
+        yield return new WaitForSeconds((PlayerPrefs.GetInt("scoreUpgrade", 0) * 2 + 7) / 5f);
 
         Indicator.SetActive(false);
 

@@ -82,4 +82,23 @@ public class PowerUpTests : HostTest
             Assert.False(Find("Items/item1").GetComponent<itemScript>().overrideRandom);
         }
     }
+
+    [Fact]
+    public void EnlargeLastsAsLongAsTheShopSays()
+    {
+        PlayerPrefs.SetInt("enlargeUpgrade", 1);
+        Play(true);
+        powerUpScript power = Collect();
+        while (power.powerNumber != 0)
+        {
+            Assert.True(WaitFor(() => !power.gameObject.activeSelf, 15));
+            power = Collect();
+        }
+
+        Run("wait 7.8");
+        Assert.True(Controller<ScoreMenager>().isImmortal);
+        Assert.True(power.Indicator.activeSelf);
+        Run("wait 3");
+        Assert.False(Controller<ScoreMenager>().isImmortal);
+    }
 }
