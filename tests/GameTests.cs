@@ -90,9 +90,8 @@ public class GameTests : HostTest
     public void TrapsAndDeadlyItemsCostAHatAndALife()
     {
         PlayerPrefs.SetInt("level", 1);
-        Play();
+        Play(true, true);
         Assert.Equal("hat1", Find("Player/hat").GetComponent<SpriteRenderer>().sprite.name);
-        Run("touch 2.5");
 
         GameObject trap = null;
         Assert.True(WaitFor(() => (trap = GameObject.Find("trap1")) != null));
@@ -106,8 +105,10 @@ public class GameTests : HostTest
         Run("wait 1");
         Assert.False(Shown("Player/hat/lostHat"));
 
+        Play();
         Take(true);
-        Assert.True(Shown("gameOver"));
+        Assert.Equal("hat0", Find("Player/hat").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.False(Shown("gameOver"));
     }
 
     [Fact]

@@ -25,12 +25,13 @@ public abstract class HostTest
         Advertisement.result = ShowResult.Finished;
         Engine.output.Clear();
         Host.rankingUrl = "http://127.0.0.1:9/ranking_hash.php";
-        UnityEngine.Random.InitState(1);
     }
 
+    /// <summary>Starts the host on the Menu; chance is seeded after the last scene is dropped.</summary>
     protected void Start()
     {
         printed += Host.Start();
+        UnityEngine.Random.InitState(1);
     }
 
     protected void Run(params string[] commands)
@@ -41,12 +42,20 @@ public abstract class HostTest
         }
     }
 
-    /// <summary>Starts the Menu and taps Play; a harmless game has no deadly items nor traps.</summary>
-    protected void Play(bool harmless = false)
+    /// <summary>Starts the Menu and taps Play; in a harmless game no item kills, and no trap falls
+    /// unless asked for.</summary>
+    protected void Play(bool harmless = false, bool traps = false)
     {
         Start();
         Run("tap Play");
-        if (harmless) Harmless();
+        if (harmless)
+        {
+            foreach (itemScript.Item kind in Find("Items/item1").GetComponent<itemScript>().items)
+            {
+                kind.canKill = false;
+            }
+            Find("traps").SetActive(traps);
+        }
         Run("wait 0.05");
     }
 
@@ -125,15 +134,6 @@ public abstract class HostTest
         SteerTo(item);
         Assert.True(WaitFor(() => !item.activeSelf, 5));
         return kind;
-    }
-
-    static void Harmless()
-    {
-        foreach (itemScript.Item kind in Find("Items/item1").GetComponent<itemScript>().items)
-        {
-            kind.canKill = false;
-        }
-        Find("traps").SetActive(false);
     }
 
     /// <summary>Starts the ranking server stand-in on a free port and points the game at it.</summary>
