@@ -24,7 +24,6 @@ public class CloakScript : MonoBehaviour {
 		Player = GameObject.FindGameObjectWithTag("Player").transform;
 		SS = Player.GetComponent<SkinSetter>();
 		amount = PlayerPrefs.GetInt("cloakUpgrade", 0);
-        currentSkin = SS.currentSkin + 1;
 		player = new SpriteRenderer[3];
 		collidersToTurnOff = new CapsuleCollider2D[2];
 		CDImage = transform.GetChild(0).gameObject;
@@ -34,6 +33,7 @@ public class CloakScript : MonoBehaviour {
 	
 
 	void Start () {
+        currentSkin = SS.currentSkin + 1;
 		player[2] = Player.GetChild(0).GetComponent<SpriteRenderer>();
 		player[0] = Player.GetChild(currentSkin).GetChild(0).GetComponent<SpriteRenderer>();
 		player[1] = Player.GetChild(currentSkin).GetChild(1).GetComponent<SpriteRenderer>();

@@ -56,7 +56,7 @@ public class ObjectMover : MonoBehaviour {
                 }
                 else
                 {
-                    t.position = new Vector2(t.position.x, t.position.y - speed / 60);
+                    t.position = new Vector2(t.position.x, t.position.y - speed * Time.deltaTime);
                 }
             }
         }

@@ -54,6 +54,7 @@ public class SkinSystem : MonoBehaviour
                 if(skin.skinCost == 0)
                 {
                     skin.SkinTab.GetChild(4).GetComponent<Text>().text = boughtString;
+                    skin.SkinTab.GetChild(2).gameObject.SetActive(lastEquiped == skin.skinName);
                 }
                 else
                 {

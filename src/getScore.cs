@@ -41,6 +41,7 @@ public class getScore : MonoBehaviour {
 
     public bool IsNameTaken(string name)
     {
+        if (data == null) return true;
         foreach (playerObject p in data.players)
         {
             if (p.nick == name) {

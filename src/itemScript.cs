@@ -39,7 +39,7 @@ public class itemScript : MonoBehaviour {
 	public void ChangeItem(int temp) {
 		rend.sprite = items[temp].texture;
 		currentScoreValue = Mathf.CeilToInt(items[temp].scoreValue * scoreMulti);
-		currentMoneyValue = Mathf.CeilToInt(Random.Range(items[temp].minMoney, items[temp].maxMoney)*goldMulti);
+		currentMoneyValue = Mathf.CeilToInt(Random.Range(items[temp].minMoney, items[temp].maxMoney + 1)*goldMulti);
         isDeadly = items[temp].canKill;
 	}
 

@@ -43,7 +43,7 @@ public class scoreSetter : MonoBehaviour {
 
 	public void FoundMe (int nr, int score){
 
-        if (nr < 29) {
+        if (nr < 30) {
             transform.GetChild(nr).GetChild(0).GetChild(2).gameObject.SetActive(true);
         }
         placeNr.text = (nr+1)+"";

@@ -35,6 +35,11 @@ public class RankingTests : HostTest
         Run("tap OK bea");
         Assert.False(Shown("nameWindow"));
         Assert.Equal("bea", PlayerPrefs.GetString("PlayerName"));
+
+        Host.rankingUrl = "http://127.0.0.1:9/ranking_hash.php";
+        Register("cal", 0);
+        Assert.False(Shown("nameWindow"));
+        Assert.Equal("cal", PlayerPrefs.GetString("PlayerName"));
     }
 
     [Fact]

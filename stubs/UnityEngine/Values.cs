@@ -161,6 +161,9 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale = 1;
+
+        /// <summary>The game time of one frame: 1/60 s times timeScale.</summary>
+        public static float deltaTime { get { return timeScale / 60; } }
     }
 
     public struct Touch
