@@ -22,7 +22,7 @@ public class addNewPlayer : MonoBehaviour {
 	public void SetName(string name)
     {
         if (isPlayer != 1) {
-            if (gSc.IsNameTaken(name)) {
+            if (gSc.IsNameFree(name)) {
                 isPlayer = 1;
                 PlayerPrefs.SetInt("isPlayer", 1);
                 PlayerPrefs.SetString("PlayerName", name);

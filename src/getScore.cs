@@ -39,7 +39,7 @@ public class getScore : MonoBehaviour {
         StartCoroutine(SetPlayer(name, score));
     }
 
-    public bool IsNameTaken(string name)
+    public bool IsNameFree(string name)
     {
         if (data == null) return true;
         foreach (playerObject p in data.players)
