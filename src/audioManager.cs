@@ -1,27 +1,27 @@
 using UnityEngine;
 
 public class audioManager : MonoBehaviour {
-    int isMuted;
+    int isAudioOn;
     public GameObject mutedButton;
     public GameObject unmuteButton;
 
     private void Awake()
     {
-        isMuted = PlayerPrefs.GetInt("audio", 1);
+        isAudioOn = PlayerPrefs.GetInt("audio", 1);
     }
 
     void Start () {
-        if(isMuted==0)
+        if(isAudioOn==0)
         {
-            isMuted = 1;
+            isAudioOn = 1;
         }
-        else isMuted = 0;
+        else isAudioOn = 0;
 
         Mute();
 	}
 
     void UpdateUI() {
-        if (isMuted == 1 && mutedButton!=null)
+        if (isAudioOn == 1 && mutedButton!=null)
         {
             mutedButton.SetActive(true);
             unmuteButton.SetActive(false);
@@ -34,15 +34,15 @@ public class audioManager : MonoBehaviour {
     }
 
     public void Mute() {
-        if (isMuted == 0)
+        if (isAudioOn == 0)
         {
-            isMuted = 1;
+            isAudioOn = 1;
             PlayerPrefs.SetInt("audio", 1);
             AudioListener.volume = 1f;
         }
         else 
         {
-            isMuted = 0;
+            isAudioOn = 0;
             PlayerPrefs.SetInt("audio", 0);
             AudioListener.volume = 0f;
         }

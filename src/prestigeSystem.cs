@@ -6,7 +6,7 @@ public class prestigeSystem : MonoBehaviour
     private string playerName;
     private int playCount;
     private int highscore;
-    private int isMuted;
+    private int isAudioOn;
     private int prestigeUpgrade;
 
     private shopManager SM;
@@ -27,14 +27,14 @@ public class prestigeSystem : MonoBehaviour
         playerName = PlayerPrefs.GetString("PlayerName");
         playCount = PlayerPrefs.GetInt("playCount", 0);
         highscore = PlayerPrefs.GetInt("highscore", 0);
-        isMuted = PlayerPrefs.GetInt("audio", 0);
+        isAudioOn = PlayerPrefs.GetInt("audio", 0);
         prestigeUpgrade = PlayerPrefs.GetInt("prestigeUpgrade", 0);
 
         PlayerPrefs.DeleteAll();
         PlayerPrefs.SetString("PlayerName", playerName);
         PlayerPrefs.SetInt("playCount", playCount);
         PlayerPrefs.SetInt("highscore", highscore);
-        PlayerPrefs.SetInt("audio", isMuted);
+        PlayerPrefs.SetInt("audio", isAudioOn);
         PlayerPrefs.SetInt("prestigeUpgrade", prestigeUpgrade);
         // isPlayer is written back separately because DeleteAll removed it.
         PlayerPrefs.SetInt("isPlayer", 1);
