@@ -105,7 +105,6 @@ public class itemScript : MonoBehaviour {
     }
 
     float CurveWeightedRandom(AnimationCurve curve){
-        float value = curve.Evaluate(Random.value);
-        return value;
+        return curve.Evaluate(Random.value);
     }
 }
