@@ -25,8 +25,7 @@ public class SkinSystem : MonoBehaviour
     {
         MM = GetComponent<moneyManager>();
 
-        // A serialized string field is never null here, so this reads the save whenever the string
-        // is empty.
+        // lastEquiped is private and starts null, so this always reads the saved skin.
         if(lastEquiped == null)
         {
             lastEquiped = PlayerPrefs.GetString("CurrentSkin", "Default");
